@@ -11,16 +11,26 @@ public static class HostRun
 {
     public static (Host host, string output) Play(string scene, params string[] lines)
     {
+        Host host = null;
+        string output = Capture(() =>
+        {
+            host = new Host(scene);
+            foreach (string line in lines) { host.Run(line); }
+        });
+        return (host, output);
+    }
+
+    /// <summary>
+    /// What the host printed while action ran.
+    /// </summary>
+    public static string Capture(Action action)
+    {
         var output = new StringWriter();
         TextWriter console = Console.Out;
         Console.SetOut(output);
-        try
-        {
-            var host = new Host(scene);
-            foreach (string line in lines) { host.Run(line); }
-            return (host, output.ToString());
-        }
+        try { action(); }
         finally { Console.SetOut(console); }
+        return output.ToString();
     }
 
     public static string[] Walkthrough(string scene) =>

@@ -66,14 +66,11 @@ public class ServerCheckTests
     [Fact]
     public void OfflineShowsThePopupAndRunsNothingElse()
     {
-        var output = new System.IO.StringWriter();
-        System.IO.TextWriter console = Console.Out;
-        Console.SetOut(output);
-        var host = new Host("ServerCheck", offline: true);
-        Console.SetOut(console);
+        Host host = null;
+        string output = HostRun.Capture(() => host = new Host("ServerCheck", offline: true));
         Assert.True(host.objects.Find(o => o.name == "popup").activeSelf);
         Assert.True(host.objects.Find(o => o.name == "load").activeSelf);
         Assert.Empty(SceneManager.loaded);
-        Assert.DoesNotContain("indicator", output.ToString());
+        Assert.DoesNotContain("indicator", output);
     }
 }
