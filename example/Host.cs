@@ -51,7 +51,7 @@ public class Host
             hidden: "hand03 result resultbtns resultthx scr02broken01 scr02broken02 scr02brokenmoshi01 scr02brokenmoshi02 scr02dropmikan scr02mikandrop scr07daruma_left scr07kyatatu scr07onkyatatu scr08crack01 scr08crack02 scr08genkanopen scr08ice001 scr08ice002 scr08ice003 scr08ice004 scr08yellowbutton scr08yellowbuttonUp scr09hisyaku_water scr09wetkanbanup scr09wetkanbanupup OsaisenUp_damy SanpaiUp_Ui hand01 hand02 scr02yubinbutton scr08Ripple scr08putyellobuttoninput scr08openmailbox ParticleGokou",
             sizes: "MonInputSt08.btns=5 MonInputSt08.btncols=5 LastInputSt08.btns=7 LastInputSt08.btns*6 LastInputSt08.btncols=5",
             wires: "MonInputSt08.okevent=Manager08.GenkanGateInputClear LastInputSt08.okevent=Manager08.OsaisenClear LastInputSt08.ngevent=Manager08.OsaisenNg ParticleGokou.whiteout=Manager08.WhiteOutView ParticleGokou.okevent=Manager08.ResuleMove",
-            ups: "Up_Scr07_Dharma Up_Scr08_Gate Up_Scr08_Yubin Up_Scr08_Yubin_Input Up_Scr02_Mochi Up_Scr08_Hachi Up_Scr09_Chouzuba Up_Scr09_Chouzuba_Huda Up_Text item_Flyer item_Goen item_Hishaku item_Stepladder item_WoodHammer_01 item_WoodHammer_02 item_WoodHammer_03 item_Y_Button",
+            ups: "Up_Scr07_Dharma Up_Scr08_Gate Up_Scr08_Yubin Up_Scr08_Yubin_Input Up_Scr02_Mochi Up_Scr08_Hachi Up_Scr09_Chouzuba Up_Scr09_Chouzuba_Huda Up_Scr09_Osaisen Up_Text item_Flyer item_Goen item_Hishaku item_Stepladder item_WoodHammer_01 item_WoodHammer_02 item_WoodHammer_03 item_Y_Button",
             colliders: "upmizuba_col upkanban_col"),
     };
 
