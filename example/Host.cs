@@ -83,8 +83,7 @@ public class Host
         foreach (MonoBehaviour root in roots) { Fill(root, root.GetType(), root.name); }
         foreach (string c in Words(scene.colliders))
         {
-            GameObject obj = NewObject(c.Split(':')[0]);
-            if (c.EndsWith(":2d")) { obj.AddComponent<Collider2D>(); }
+            NewComponent(c.EndsWith(":2d") ? typeof(Collider2D) : typeof(Collider), c.Split(':')[0]);
         }
         if (mana != null) { BuildParts(); }
         var hidden = Words(scene.hidden + " window allblocker btn_back upscreen " + scene.ups).Concat(objects.Where(o => o.name.StartsWith("Screen_")).Select(o => o.name)).ToHashSet();

@@ -36,4 +36,19 @@ public class Stage08Tests
         Assert.True(host.objects.Find(o => o.name == "sanpaibutton").activeSelf);
         Assert.DoesNotContain("anim2.goen", output);
     }
+
+    [Fact]
+    public void ParticleGokouGrowsThenWhitesOutAndMovesToTheResultOnce()
+    {
+        var (host, _) = HostRun.Play("Stage08");
+        host.objects.Find(o => o.name == "ParticleGokou").SetActive(true);
+        host.Run("wait 3.9");
+        ParticleSystem panim = host.objects.Find(o => o.name == "panim").GetComponent<ParticleSystem>();
+        Assert.InRange(panim.main.startSize.constantMax, 5f, 8.1f);
+        Assert.False(host.objects.Find(o => o.name == "result").activeSelf);
+        string output = HostRun.Capture(() => host.Run("wait 6"));
+        Assert.True(host.objects.Find(o => o.name == "result").activeSelf);
+        Assert.Single(output.Split("server: log sent"), _ => true);
+        Assert.True(panim.main.startSize.constantMax > 40f);
+    }
 }
