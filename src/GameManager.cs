@@ -111,6 +111,7 @@ public abstract class GameManager : MonoBehaviour
         /// </summary>
         public List<string> history = new List<string>();
         [NonSerialized] public GameObject frame;
+        [NonSerialized] public string last_up = string.Empty;
 
         public void Show(string up_name, bool isshow)
         {
@@ -242,7 +243,17 @@ public abstract class GameManager : MonoBehaviour
     {
         AudioController.Play("back");
         TextClose();
-        UpscreenBack();
+        if (!up_screen.isUp) { return; }
+        up_screen.last_up = up_screen.now_up;
+        if (up_screen.history.Count == 0)
+        {
+            UpscreenClose(true);
+            return;
+        }
+        up_screen.Show(up_screen.now_up, false);
+        up_screen.now_up = up_screen.history[up_screen.history.Count - 1];
+        up_screen.history.RemoveAt(up_screen.history.Count - 1);
+        up_screen.Show(up_screen.now_up, true);
     }
 
     //-----------------------------------------
@@ -304,19 +315,11 @@ public abstract class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns to the close-up under the one shown, or closes it when there is none.
+    /// Shows again the close-up that the back button closed last.
     /// </summary>
     protected void UpscreenBack()
     {
-        if (up_screen.history.Count == 0)
-        {
-            if (up_screen.isUp) { UpscreenClose(true); }
-            return;
-        }
-        up_screen.Show(up_screen.now_up, false);
-        up_screen.now_up = up_screen.history[up_screen.history.Count - 1];
-        up_screen.history.RemoveAt(up_screen.history.Count - 1);
-        up_screen.Show(up_screen.now_up, true);
+        if (up_screen.last_up != string.Empty) { UpscreenShow(up_screen.last_up, "upscreen", false); }
     }
 
     protected void UpEventStop(bool stop)

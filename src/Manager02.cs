@@ -1030,6 +1030,9 @@ public class Manager02 : GameManager
             up_screen.now_up == "item_Kamaboko_01" && item.item_state.Contains("item_Knife_u"))
         {
             KnifeGet = true;
+            // Cleared as KnifeAndKamabokoChecker does, so the next back does not cut again.
+            houtyouflg = false;
+            kamabokoflg = false;
             AudioController.Play("knife-cut");
             ItemUse("item_Knife");
             ItemUse("item_Kamaboko_01");

@@ -36,4 +36,13 @@ public class Stage02Tests
         Assert.True(host.objects.Find(o => o.name == "ebi03damy").activeSelf);
         Assert.False(host.objects.Find(o => o.name == "ebi02false").activeSelf);
     }
+
+    [Fact]
+    public void KamabokoCutOnTheKnifeViewIsNotCutAgainOnBack()
+    {
+        var (host, _) = HostRun.Play("Stage02", "Manager02.GetKamaboko", "back", "Manager02.GetKnifescr02",
+            "select item_Kamaboko_01", "Manager02.CutKamaboko", "back");
+        Assert.Equal(new[] { "item_Kamaboko_02" }, host.mana.item.box_state);
+        Assert.Equal("", host.mana.up_screen.now_up);
+    }
 }

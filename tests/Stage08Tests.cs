@@ -48,7 +48,8 @@ public class Stage08Tests
         Assert.False(host.objects.Find(o => o.name == "result").activeSelf);
         string output = HostRun.Capture(() => host.Run("wait 6"));
         Assert.True(host.objects.Find(o => o.name == "result").activeSelf);
-        Assert.Single(output.Split("server: log sent"), _ => true);
+        Assert.Equal(output.IndexOf("server: log sent"), output.LastIndexOf("server: log sent"));
+        Assert.Contains("server: log sent", output);
         Assert.True(panim.main.startSize.constantMax > 40f);
     }
 }
