@@ -121,7 +121,8 @@ public class Host
     }
 
     /// <summary>
-    /// Fills the serialized fields of target: Unity objects get a new object named after the field,
+    /// Fills the serialized fields of target: Unity objects get a new object named after the field
+    /// (a bar's obj after the bar),
     /// holder classes are filled in turn, lists get the size the table gives.
     /// </summary>
     void Fill(object target, Type type, string parent)
