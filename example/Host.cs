@@ -59,7 +59,7 @@ public class Host
     public readonly List<GameObject> objects = new List<GameObject>();
     public GameManager mana;
     readonly Scene scene;
-    readonly Dictionary<string, string> names;
+    readonly Dictionary<string, string> names, sizes, dials;
     readonly List<UILabel> labels = new List<UILabel>();
     string last;
 
@@ -69,6 +69,8 @@ public class Host
     {
         scene = scenes[scene_name];
         names = Pairs(scene.names, '=');
+        sizes = Pairs(scene.sizes, '=');
+        dials = Pairs(scene.sizes, '*');
         Engine.Reset();
         AudioController.Reset();
         SceneManager.loaded.Clear();
@@ -140,7 +142,6 @@ public class Host
 
     object Make(Type type, string name, string key)
     {
-        int size;
         if (names.TryGetValue(name, out string renamed)) { name = renamed; }
         if (type == typeof(GameObject)) { return NewComponent(typeof(Transform), name).gameObject; }
         if (type == typeof(Sprite)) { return new Sprite { name = name }; }
@@ -152,8 +153,7 @@ public class Host
             Component c = NewComponent(type, name);
             if (c is SpriteController dial)
             {
-                string owner_key = key.Split('[')[0];
-                int count = Pairs(scene.sizes, '*').TryGetValue(owner_key, out string n) ? int.Parse(n) : 10;
+                int count = dials.TryGetValue(key.Split('[')[0], out string n) ? int.Parse(n) : 10;
                 for (int i = 0; i < count; i++) { dial.sprite.Add(new Sprite { name = name + "_" + i }); }
             }
             return c;
@@ -162,7 +162,7 @@ public class Host
         {
             Type item = type.GetGenericArguments()[0];
             var list = (IList)Activator.CreateInstance(type);
-            size = Pairs(scene.sizes, '=').TryGetValue(key, out string s) ? int.Parse(s) : 0;
+            int size = sizes.TryGetValue(key, out string s) ? int.Parse(s) : 0;
             for (int i = 0; i < size; i++)
             {
                 list.Add(item == typeof(string) ? name + "[" + i + "]" : Make(item, name + i, key + "[" + i + "]"));
