@@ -362,6 +362,7 @@ public class Manager08 : GameManager
         st08.SanpaiUp_Ui.SetActive(false);
 
         ui.tool.top.obj.SetActive(true);
+        ui.tool.action.obj.SetActive(true);
     }
 
     public void OsaisenClear()
@@ -385,6 +386,7 @@ public class Manager08 : GameManager
         st08.SanpaiUp_Ui.SetActive(false);
         st08col.scr09sanpai_col.enabled = true;
         ui.tool.top.obj.SetActive(true);
+        ui.tool.action.obj.SetActive(true);
         UpscreenClose(true);
 
         UpscreenShow("Up_Text", "upscreen");
@@ -398,6 +400,7 @@ public class Manager08 : GameManager
         st08col.scr09sanpai_col.enabled = true;
         st08.SanpaiUp_Ui.SetActive(false);
         ui.tool.top.obj.SetActive(true);
+        ui.tool.action.obj.SetActive(true);
     }
 
     IEnumerator SaisenAnimColtroller()

@@ -23,7 +23,7 @@ public class Stage08Tests
     }
 
     [Fact]
-    public void WrongOfferingOrderShowsItsLineAndClosesThePanel()
+    public void WrongOfferingOrderShowsItsLineAndClosesThePanelThenBackClosesTheLine()
     {
         var (host, output) = HostRun.Play("Stage08", "Manager08.GetGoen", "back",
             "Manager08.OnUpCommon Up_Scr09_Osaisen", "Manager08.UpOsaisen", "select item_Goen", "Manager08.UpSanpaiUi",
@@ -35,6 +35,10 @@ public class Stage08Tests
         Assert.False(host.objects.Find(o => o.name == "SanpaiUp_Ui").activeSelf);
         Assert.True(host.objects.Find(o => o.name == "sanpaibutton").activeSelf);
         Assert.DoesNotContain("anim2.goen", output);
+        output = HostRun.Capture(() => host.Run("back"));
+        Assert.DoesNotContain("ERROR", output);
+        Assert.Equal("", host.mana.up_screen.now_up);
+        Assert.True(host.objects.Find(o => o.name == "move").activeSelf);
     }
 
     [Fact]
