@@ -279,9 +279,11 @@ public class Host
     void Call(string type, string method_name, string arg)
     {
         MonoBehaviour root = roots.Find(r => r.GetType().Name == type) ?? throw new ArgumentException("no " + type + " in this scene");
-        MethodInfo method = root.GetType().GetMethods().FirstOrDefault(m => m.Name == method_name && m.GetParameters().Length == (arg == null ? 0 : 1))
+        int count = arg == null ? 0 : 1;
+        // A parameter with a default may be left out, as a scene button leaves it.
+        MethodInfo method = root.GetType().GetMethods().FirstOrDefault(m => m.Name == method_name && m.GetParameters().Length >= count && m.GetParameters().Skip(count).All(p => p.HasDefaultValue))
             ?? throw new ArgumentException("no public method " + type + "." + method_name + (arg == null ? "()" : "(arg)"));
-        object[] args = arg == null ? null : new[] { Convert.ChangeType(arg, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
+        object[] args = method.GetParameters().Select((p, i) => i < count ? Convert.ChangeType(arg, p.ParameterType, CultureInfo.InvariantCulture) : p.DefaultValue).ToArray();
         method.Invoke(root, args);
     }
 

@@ -1,10 +1,13 @@
 // Stand-in for the audio library: keeps which sounds and music are playing and prints each call; no sound is made.
+// With no clips to end, a sound counts as playing for 2 s of engine time after Play; music plays until stopped.
 using System.Collections.Generic;
 using UnityEngine;
 
 public static class AudioController
 {
-    static readonly HashSet<string> playing = new HashSet<string>();
+    const float length = 2f;
+    /// <summary>Each sound's start, in engine time.</summary>
+    static readonly Dictionary<string, float> playing = new Dictionary<string, float>();
     public static string music;
 
     public static void Reset()
@@ -15,7 +18,7 @@ public static class AudioController
 
     public static void Play(string audioID)
     {
-        playing.Add(audioID);
+        playing[audioID] = Time.time;
         Engine.Print("  sound: " + audioID);
     }
 
@@ -27,7 +30,7 @@ public static class AudioController
         Engine.Print("  sound stop: " + audioID);
     }
 
-    public static bool IsPlaying(string audioID) => playing.Contains(audioID) || music == audioID;
+    public static bool IsPlaying(string audioID) => (playing.TryGetValue(audioID, out float start) && Time.time < start + length) || music == audioID;
 
     public static void PlayMusic(string audioID)
     {

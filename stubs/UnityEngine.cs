@@ -393,40 +393,50 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A blocking HTTP GET. WWW_HOST (host:port on this machine) replaces every URL's host.</summary>
+    /// <summary>
+    /// An HTTP GET sent in the background; WWW_HOST (host:port on this machine) replaces every URL's
+    /// host. A frame that asks isDone of an unanswered request waits up to one frame's time for it,
+    /// so engine time keeps pace with real time.
+    /// </summary>
     public sealed class WWW : IDisposable
     {
-        static readonly System.Net.Http.HttpClient client = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(5) };
+        static readonly System.Net.Http.HttpClient client = new System.Net.Http.HttpClient { Timeout = System.Threading.Timeout.InfiniteTimeSpan };
+        readonly System.Threading.CancellationTokenSource cancel = new System.Threading.CancellationTokenSource();
+        /// <summary>The error, or null, once the answer has come.</summary>
+        readonly System.Threading.Tasks.Task<string> request;
 
-        public bool isDone { get; private set; }
-        public string error { get; private set; }
+        public bool isDone => request.IsCompleted || request.Wait(TimeSpan.FromSeconds(Time.deltaTime));
+        public string error => request.IsCompleted ? request.Result : null;
 
         public WWW(string url)
         {
             string host = Environment.GetEnvironmentVariable("WWW_HOST");
             if (string.IsNullOrEmpty(host))
             {
-                error = "WWW_HOST is not set: no request sent";
+                request = System.Threading.Tasks.Task.FromResult("WWW_HOST is not set: no request sent");
+                return;
             }
-            else
-            {
-                var uri = new UriBuilder(url) { Scheme = "http", Port = -1, Host = "x" }.Uri;
-                string local = "http://" + host + uri.PathAndQuery;
-                Engine.Print("  GET " + local);
-                try
-                {
-                    var response = client.GetAsync(local).GetAwaiter().GetResult();
-                    if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
-                }
-                catch (Exception e)
-                {
-                    error = e.Message;
-                }
-            }
-            isDone = true;
+            var uri = new UriBuilder(url) { Scheme = "http", Port = -1, Host = "x" }.Uri;
+            string local = "http://" + host + uri.PathAndQuery;
+            Engine.Print("  GET " + local);
+            request = Get(local);
         }
 
-        public void Dispose() { }
+        async System.Threading.Tasks.Task<string> Get(string url)
+        {
+            try
+            {
+                var response = await client.GetAsync(url, cancel.Token);
+                return response.IsSuccessStatusCode ? null : (int)response.StatusCode + " " + response.ReasonPhrase;
+            }
+            catch (Exception e)
+            {
+                return e.Message;
+            }
+        }
+
+        /// <summary>As in the engine, a request still out is given up.</summary>
+        public void Dispose() => cancel.Cancel();
     }
 
     [AttributeUsage(AttributeTargets.Field)]

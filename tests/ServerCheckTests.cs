@@ -42,7 +42,7 @@ public class ServerCheckTests
     }
 
     [Fact]
-    public void OnlineCheckKeepsTheFirstServerAndLoadsTitleThenAnErrorFallsBack()
+    public void OnlineCheckKeepsTheFirstServerAndLoadsTitleThenAnErrorOrATimeoutFallsBack()
     {
         using var server = new Responder();
         Environment.SetEnvironmentVariable("WWW_HOST", server.address);
@@ -59,6 +59,16 @@ public class ServerCheckTests
         Assert.False(ServerExamination.IsDone);
         Assert.Equal("http://fallback-server.example/yukutoshi/", ServerExamination.BaseURL);
         Assert.Contains("warning: エラーが発生しました。", output);
+        Assert.Contains("Title", SceneManager.loaded);
+
+        // A server that takes the connection and never answers: the check's own 5 s timeout.
+        var silent = new TcpListener(IPAddress.Loopback, 0);
+        silent.Start();
+        Environment.SetEnvironmentVariable("WWW_HOST", "127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port);
+        (_, output) = HostRun.Play("ServerCheck");
+        silent.Stop();
+        Assert.Contains("warning: 通信がタイムアウトしました", output);
+        Assert.False(ServerExamination.IsDone);
         Assert.Contains("Title", SceneManager.loaded);
         Environment.SetEnvironmentVariable("WWW_HOST", null);
     }
