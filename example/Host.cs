@@ -33,7 +33,7 @@ public class Host
             ups: "Up_Scr00_Television Up_Scr00_Remocon Up_Scr01_MonookiDoor Up_Scr04_Hanare_door Up_Scr04_Hanare_shelf Up_Scr05_Touro Up_Scr02_Irori Up_Scr02_Ojyu item_8button item_CartaBox item_CartaBox_Button_input item_KeyMonooki item_KeySshelf item_Match"),
         ["Stage05"] = new Scene("Manager05 KumaShelfInputSt05 DrawerInputSt05",
             hidden: "dooropen fude_stroke irorisumi jyounetu jyounetu_ashiato jyounetu_obj kibou kibou_ashiato kibou_obj sekisetu01 sekisetu02 sekisetunone zenshin zenshin_ashiato zenshin_obj sugoroku_open sugorokusetumei02 syuji_select_frame bigshelf kumashelf underbigshelf",
-            sizes: "KumaShelfInputSt05.btns=4 KumaShelfInputSt05.btncols=4 DrawerInputSt05.btns=10 DrawerInputSt05.btncols=10",
+            sizes: "KumaShelfInputSt05.btns=4 KumaShelfInputSt05.btncols=4 DrawerInputSt05.btns=9 DrawerInputSt05.btncols=9",
             wires: "KumaShelfInputSt05.okevent=Manager05.KumaInputClear KumaShelfInputSt05.ngevent=Manager05.KumaInputNg DrawerInputSt05.okevent=Manager05.MoonMonookiInputClear DrawerInputSt05.ngevent=Manager05.BigInputNg",
             ups: "UP_Scr07BigShelf_input UP_Scr07_BigShelf UP_Scr07_small_shelf UP_Scr07_small_shelf_input Up_Scr02_Table_A Up_Scr02_Table_B Up_Scr04_Sugoroku Up_Scr03_Irori Up_Scr06_Syodo Up_Scr08_Door item_Bokujuu item_Instructions item_Scissors item_SnowScop item_WriteBrush_01 item_WriteBrush_02",
             colliders: "scr02_tablea_col:2d scr02_tableb_col:2d"),

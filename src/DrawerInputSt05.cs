@@ -21,9 +21,9 @@ public class DrawerInputSt05 : MonoBehaviour
 
     private List<int> pushes = new List<int>();
     /// <summary>
-    /// The buttons needed, in any order.
+    /// The buttons needed, in any order, by list index: buttons 3, 5 and 9.
     /// </summary>
-    private List<int> answers = new List<int> { 3, 5, 9 };
+    private List<int> answers = new List<int> { 2, 4, 8 };
     private bool isclear;
 
     public void Reset()

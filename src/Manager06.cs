@@ -552,6 +552,7 @@ public class Manager06 : GameManager
         screen.ScreenMove("Screen_0" + remanberscreen);
         yield return StartCoroutine(ui.fade.FadeIn(2.0f));
         ui.tool.move.obj.SetActive(true);
+        ui.tool.action.obj.SetActive(true);
         EventMode(false);
         up_screen.allblocker.SetActive(false);
     }

@@ -953,7 +953,7 @@ public class Manager07 : GameManager
 		if(item.item_state.Contains("item_Ichou_u"))
         {
 			st07col.jizousanno_col.enabled = false;
-			ui.tool.action.obj.SetActive(true);
+			ui.tool.action.obj.SetActive(false);
 			EventMode(true);
 			ItemUse("item_Ichou");
 			AudioController.Play("fox_cry1");

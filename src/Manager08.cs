@@ -312,7 +312,7 @@ public class Manager08 : GameManager
 
     public void WaterToBathe()
     {
-        if(item.item_state.Contains("item_Hishaku_u"))
+        if(item.item_state.Contains("item_Hishaku_u") && st08up.scr09hisyaku_water.activeSelf)
         {
             AudioController.Play("dustcloth");
             ItemUse("item_Hishaku");

@@ -30,13 +30,13 @@ public class Stage05Tests
     [Fact]
     public void WrongDrawerSetFailsThenTheSetOutOfOrderOpensIt()
     {
-        var (host, output) = HostRun.Play("Stage05", "Manager05.BigShelfUnderDrawer", "DrawerInputSt05.OnBtn 3",
-            "DrawerInputSt05.OnBtn 5", "DrawerInputSt05.OnOkBtn", "back");
+        var (host, output) = HostRun.Play("Stage05", "Manager05.BigShelfUnderDrawer", "DrawerInputSt05.OnBtn 2",
+            "DrawerInputSt05.OnBtn 4", "DrawerInputSt05.OnOkBtn", "back");
         Assert.Contains("text: ステージ05セリフ 2", output);
         Assert.Equal("UP_Scr07BigShelf_input", host.mana.up_screen.now_up);
 
-        (host, output) = HostRun.Play("Stage05", "Manager05.BigShelfUnderDrawer", "DrawerInputSt05.OnBtn 9",
-            "DrawerInputSt05.OnBtn 3", "DrawerInputSt05.OnBtn 5", "DrawerInputSt05.OnOkBtn", "back", "Manager05.BigShelfUnderDrawer");
+        (host, output) = HostRun.Play("Stage05", "Manager05.BigShelfUnderDrawer", "DrawerInputSt05.OnBtn 8",
+            "DrawerInputSt05.OnBtn 2", "DrawerInputSt05.OnBtn 4", "DrawerInputSt05.OnOkBtn", "back", "Manager05.BigShelfUnderDrawer");
         Assert.Contains("text: 共通セリフ 6", output);
         Assert.True(host.objects.Find(o => o.name == "underbigshelf").activeSelf);
     }

@@ -33,6 +33,16 @@ public class Stage06Tests
     }
 
     [Fact]
+    public void AfterTheRiceCakeThePhoneViewClosesWithBack()
+    {
+        string[] walk = HostRun.Walkthrough("Stage06");
+        var (host, output) = HostRun.Play("Stage06", walk[..(Array.IndexOf(walk, "wait 13") + 1)]
+            .Concat(new[] { "Manager06.OnScrTapMove 0", "Manager06.OnUpCommon Up_Scr00_Sumaho", "back" }).ToArray());
+        Assert.DoesNotContain("ERROR", output);
+        Assert.Equal("", host.mana.up_screen.now_up);
+    }
+
+    [Fact]
     public void DrawerLockLeftBeforeHalfASecondStaysShut()
     {
         var lines = new[] { "Manager06.OnUpCommon UP_Scr06_Hagoita", "Manager06.HgoitaDrawerOpen" }
