@@ -30,9 +30,7 @@ public class ServerExamination : MonoBehaviour {
     }
 
     private IEnumerator _IRequestWWW() {
-        string xmlurl = string.Empty;
-        xmlurl = "init_and.php";
-        string url = StringBuild(BaseURL, xmlurl, "?version=", "101");
+        string url = StringBuild(BaseURL, "init_and.php", "?version=", "101");
         using (WWW www = new WWW(url)) {
             IEnumerator timeout = ResponceCheckForTimeOutWWW(www, 5f);
             yield return StartCoroutine(timeout);
